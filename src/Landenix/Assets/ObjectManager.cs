@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class ObjectManager : MonoBehaviour
+{
+    string            _name = string.Empty;
+    int               _id = -1;
+    SpriteRenderer    _sprite;
+
+    public  Rigidbody2D       _object;
+    public  bool              _isPicked = false;
+    public  Object            _obj;
+
+    public void            PickObjet()
+    {
+        if (_obj != null && !_isPicked)
+        {
+            _id = _obj.getId();
+            _name = _obj.getName();
+            _sprite = _obj.gameObject.GetComponent<SpriteRenderer>();
+            Destroy(_obj.gameObject);
+            _isPicked = true;
+            _obj = null;
+        }
+    }
+
+    public void            ThrowObject()
+    {
+        if (_name != string.Empty && _id != -1)
+        {
+            Rigidbody2D Instance = Instantiate(_object, transform.position, transform.rotation) as Rigidbody2D;
+            Instance.gameObject.GetComponent<Object>().setId(_id);
+            Instance.gameObject.GetComponent<Object>().setName(_name);
+            Instance.gameObject.GetComponent<SpriteRenderer>().sprite = _sprite.sprite;
+            _sprite = null;
+            _isPicked = false;
+        }
+    }
+
+    void    OnTriggerEnter2D(Collider2D obj)
+    {
+        if (obj.tag == "Object")
+        {
+            _obj = obj.gameObject.GetComponent<Object>();
+        }
+    }
+
+    void    OnTriggerExit2D(Collider2D obj)
+    {
+        if (obj.tag == "Object")
+        {
+            _obj = null;
+        }     
+    }
+
+    public SpriteRenderer getSprite()
+    {
+        if (_sprite != null && _isPicked == true)
+            return (_sprite);
+        return null;
+    }
+}
