@@ -106,8 +106,8 @@ namespace UnityEngine
             var enter = now.Except(touching).ToList();
             var exit = touching.Except(now).ToList();
             touching = now;
-            Pairs(enter, "OnTriggerEnter2D");
             Pairs(exit, "OnTriggerExit2D");
+            Pairs(enter, "OnTriggerEnter2D");
             Each("Update");
             foreach (var r in routines.ToList())
                 if (!(r.Current is WaitForSeconds w && ms < w.until) && !r.MoveNext())
