@@ -80,8 +80,9 @@ namespace UnityEngine
     {
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
         {
+            var boxes = Engine.Boxes();
             for (int i = 0; i <= 100; i++)
-                foreach (var c in Engine.Boxes())
+                foreach (var c in boxes)
                     if (Engine.Overlap(c, start + i / 100f * (end - start), 0))
                         return new RaycastHit2D { collider = c };
             return default;
