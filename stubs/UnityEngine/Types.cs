@@ -95,7 +95,13 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public Sprite sprite;
+        Sprite _sprite;
+
+        public Sprite sprite
+        {
+            get => Dead ? throw new System.InvalidOperationException("The SpriteRenderer has been destroyed") : _sprite;
+            set => _sprite = value;
+        }
     }
 
     public class Animator : Component

@@ -88,6 +88,9 @@ public class GameTests
         Assert.Same(sprite, thrown.GetComponent<SpriteRenderer>().sprite);
         Assert.False(P[0]._objmng._isPicked);
         Assert.True(P[1]._objmng._obj == null);
+        P[0]._objmng.ThrowObject();
+        Play("1");
+        Assert.Same(thrown, P[0]._objmng._obj);
     }
 
     [Fact]

@@ -5,6 +5,7 @@ public class ObjectManager : MonoBehaviour
     string            _name = string.Empty;
     int               _id = -1;
     SpriteRenderer    _sprite;
+    Sprite            _pickedSprite;
 
     public  Rigidbody2D       _object;
     public  bool              _isPicked = false;
@@ -17,6 +18,7 @@ public class ObjectManager : MonoBehaviour
             _id = _obj.getId();
             _name = _obj.getName();
             _sprite = _obj.gameObject.GetComponent<SpriteRenderer>();
+            _pickedSprite = _sprite.sprite;
             Destroy(_obj.gameObject);
             _isPicked = true;
             _obj = null;
@@ -30,9 +32,11 @@ public class ObjectManager : MonoBehaviour
             Rigidbody2D Instance = Instantiate(_object, transform.position, transform.rotation) as Rigidbody2D;
             Instance.gameObject.GetComponent<Object>().setId(_id);
             Instance.gameObject.GetComponent<Object>().setName(_name);
-            Instance.gameObject.GetComponent<SpriteRenderer>().sprite = _sprite.sprite;
+            Instance.gameObject.GetComponent<SpriteRenderer>().sprite = _pickedSprite;
             _sprite = null;
             _isPicked = false;
+            _name = string.Empty;
+            _id = -1;
         }
     }
 
