@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DoublePlate : MonoBehaviour
 {
-    private bool _seftActivate;
+    private bool _selfActivate;
     private bool _allActivated;
 
     public DoublePlate _twin;
@@ -13,10 +13,10 @@ public class DoublePlate : MonoBehaviour
     void Update()
     {
         if (_zone._isActive)
-            _seftActivate = true;
+            _selfActivate = true;
         else
-            _seftActivate = false;
-        if (_seftActivate && _twin.getSelfActivation() == true)
+            _selfActivate = false;
+        if (_selfActivate && _twin.getSelfActivation() == true)
             _allActivated = true;
         else
             _allActivated = false;
@@ -24,7 +24,7 @@ public class DoublePlate : MonoBehaviour
 
     public bool getSelfActivation()
     {
-        return _seftActivate;
+        return _selfActivate;
     }
 
     public bool getAllActivation()
