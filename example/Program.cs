@@ -76,7 +76,7 @@ public static class Program
             m._pLeft._twin = m._pRight;
             m._pRight._twin = m._pLeft;
             var music = holder.AddComponent<SoundManager>();
-            music._toto = holder.AddComponent<AudioSource>();
+            music._source = holder.AddComponent<AudioSource>();
             music._intro = new AudioClip { name = "intro" };
             music._loop = new AudioClip { name = "loop" };
         }

@@ -27,11 +27,11 @@ public class GameTests
     {
         var music = Level<SoundManager>("Level01");
         Play("1");
-        Assert.Same(music._intro, music._toto.clip);
-        Assert.False(music._toto.loop);
+        Assert.Same(music._intro, music._source.clip);
+        Assert.False(music._source.loop);
         Play("600");
-        Assert.Same(music._loop, music._toto.clip);
-        Assert.True(music._toto.loop);
+        Assert.Same(music._loop, music._source.clip);
+        Assert.True(music._source.loop);
     }
 
     [Fact]

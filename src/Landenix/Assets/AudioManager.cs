@@ -6,11 +6,11 @@ public class SoundManager : MonoBehaviour {
     public AudioClip _intro;
     public AudioClip _loop;
 
-    public AudioSource _toto;
+    public AudioSource _source;
 
 	// Use this for initialization
 	void Start () {
-        StartCoroutine("sweg");
+        StartCoroutine("PlayMusic");
 	}
 	
 	// Update is called once per frame
@@ -18,14 +18,14 @@ public class SoundManager : MonoBehaviour {
 	    
 	}
 
-    IEnumerator  sweg()
+    IEnumerator  PlayMusic()
     {
-        _toto.clip = _intro;
-        _toto.Play();
+        _source.clip = _intro;
+        _source.Play();
         yield return new WaitForSeconds(12.0F);
-        _toto.loop = true;
-        _toto.clip = _loop;
-        _toto.Play();
+        _source.loop = true;
+        _source.clip = _loop;
+        _source.Play();
     }
 
 }
