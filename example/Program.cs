@@ -53,7 +53,7 @@ public static class Program
             var m = holder.AddComponent<level02Manager>();
             m.topZone = Plate(0, 2);
             m.botZone = Plate(0, -2);
-            m.______coco = item = Item(1.2f, 2);
+            m._coco = item = Item(1.2f, 2);
             item.SetActive(false);
         }
         else if (level == "level03")

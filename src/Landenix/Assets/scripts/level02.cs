@@ -4,7 +4,7 @@ public class level02Manager : MonoBehaviour {
     public Zone topZone;
     public Zone botZone;
     public Zone bermudaZone;
-    public GameObject ______coco;
+    public GameObject _coco;
     bool _tLeft;
     bool _bLeft;
 
@@ -33,12 +33,12 @@ public class level02Manager : MonoBehaviour {
     }
     void   step3()
     {
-        if (______coco != null)
+        if (_coco != null)
         {
             if (botZone.getDancing() == 1 && topZone.getDancing() == 1)
-                ______coco.SetActive(true);
+                _coco.SetActive(true);
             else
-                ______coco.SetActive(false);
+                _coco.SetActive(false);
         }
         else
             etape = 3;
