@@ -11,7 +11,7 @@ public class ObjectManager : MonoBehaviour
     public  bool              _isPicked = false;
     public  Object            _obj;
 
-    public void            PickObjet()
+    public void            PickObject()
     {
         if (_obj != null && !_isPicked)
         {

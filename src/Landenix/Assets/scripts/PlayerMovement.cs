@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
         if (Input.GetAxis(_use) > 0 && _objmng._isPicked == false
             && _spriteobj.sprite == null && _objmng._obj != null)
         {
-            _objmng.PickObjet();
+            _objmng.PickObject();
             GetComponent<Animator>().SetBool("_carry", true);
             _spriteobj.sprite = _objmng.getSprite().sprite;
             _spriteobj.gameObject.transform.localScale = _objmng.getSprite().gameObject.transform.
