@@ -29,10 +29,10 @@ public class ObjectManager : MonoBehaviour
     {
         if (_name != string.Empty && _id != -1)
         {
-            Rigidbody2D Instance = Instantiate(_object, transform.position, transform.rotation) as Rigidbody2D;
-            Instance.gameObject.GetComponent<Object>().setId(_id);
-            Instance.gameObject.GetComponent<Object>().setName(_name);
-            Instance.gameObject.GetComponent<SpriteRenderer>().sprite = _pickedSprite;
+            Rigidbody2D instance = Instantiate(_object, transform.position, transform.rotation);
+            instance.gameObject.GetComponent<Object>().setId(_id);
+            instance.gameObject.GetComponent<Object>().setName(_name);
+            instance.gameObject.GetComponent<SpriteRenderer>().sprite = _pickedSprite;
             _sprite = null;
             _isPicked = false;
             _name = string.Empty;
